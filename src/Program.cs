@@ -1,0 +1,18 @@
+namespace reTension
+{
+#if WINDOWS || XBOX
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        static void Main(string[] args)
+        {
+            using (GameMain game = new GameMain())
+            {
+                game.Run();
+            }
+        }
+    }
+#endif
+}
