@@ -692,6 +692,16 @@ namespace reTension
                     GameStates.ds = GameStates.ButtonPressed.None;
                     BuyDisGame(true);
                 }
+                // X shows or hides the controls picture in place of the cards.
+                else if (GamePad.GetState(GameMain.GamerIndex).IsButtonDown(Buttons.X) && GameStates.ds == GameStates.ButtonPressed.None)
+                {
+                    GameStates.ds = GameStates.ButtonPressed.X;
+                }
+                else if (GamePad.GetState(GameMain.GamerIndex).IsButtonUp(Buttons.X) && GameStates.ds == GameStates.ButtonPressed.X)
+                {
+                    GameStates.ds = GameStates.ButtonPressed.None;
+                    GameMain.ShowControls = !GameMain.ShowControls;
+                }
 
                 if (selectedCard < cards.GetUpperBound(0) && SoInput.CheckAnalogRight())
                 {
