@@ -93,8 +93,8 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public class SpriteBatch
     {
-        private static readonly List<string> drawn = new List<string>();
-        private static readonly HashSet<string> seen = new HashSet<string>();
+        private static List<string> drawn = new List<string>();
+        private static HashSet<string> seen = new HashSet<string>();
 
         public SpriteBatch(GraphicsDevice graphicsDevice) { }
 
