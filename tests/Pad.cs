@@ -63,6 +63,8 @@ namespace Tests
         [ModuleInitializer]
         internal static void KeepStartState()
         {
+            if (Directory.Exists(Path.Combine(AppContext.BaseDirectory, "saves")))
+                Directory.Delete(Path.Combine(AppContext.BaseDirectory, "saves"), true);
             foreach (Type type in typeof(GameMain).Assembly.GetTypes().Concat(typeof(Game).Assembly.GetTypes()))
             {
                 if (type.ContainsGenericParameters)
@@ -90,7 +92,7 @@ namespace Tests
 
         public static string NewFolder()
         {
-            return Directory.CreateTempSubdirectory("saves").FullName;
+            return Directory.CreateDirectory(Path.Combine(AppContext.BaseDirectory, "saves", Guid.NewGuid().ToString("N"))).FullName;
         }
 
         /// <summary>
