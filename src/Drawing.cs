@@ -15,7 +15,7 @@ namespace reTension
         /// <summary>
         /// Size of a card face that text is rendered onto.
         /// </summary>
-        public static int FaceWidth = 256, FaceHeight = 356;
+        private const int FaceWidth = 256, FaceHeight = 356;
 
         private static Texture2D Image(string asset)
         {

@@ -3,10 +3,8 @@ using System.IO;
 using System.Xml.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
-using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Storage;
 
 namespace reTension
@@ -24,8 +22,8 @@ namespace reTension
         public static Point CenterScreen = new Point(WinWidth / 2, WinHeight / 2);
         public static string currentVersion = "v1.0";
 
-        public static AudioEngine audioEngine;
-        public static WaveBank waveBank;
+        private static AudioEngine audioEngine;
+        private static WaveBank waveBank;
         public static SoundBank soundBank;
         /// <summary>
         /// lin36, the font that EndGame measures its figures with.
@@ -87,7 +85,6 @@ namespace reTension
                         Content.Load<Texture2D>("Backgrounds\\background2"),
                         Content.Load<Texture2D>("Backgrounds\\background3")
                     };
-            CurrentBackground = Backgrounds[0];
             Categories = XML.GetCategories();
             new Splash();
             new Menu();
