@@ -101,10 +101,7 @@ namespace Microsoft.Xna.Framework
             Draw(gameTime);
         }
 
-        public void Dispose()
-        {
-            GamePad.Down = 0;
-        }
+        public void Dispose() { }
     }
 
     public class GameTime

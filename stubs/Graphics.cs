@@ -30,14 +30,9 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public class GraphicsDevice
     {
-        internal RenderTarget2D renderTarget;
-
         public void Clear(Color color) { }
 
-        public void SetRenderTarget(int renderTargetIndex, RenderTarget2D renderTarget)
-        {
-            this.renderTarget = renderTarget;
-        }
+        public void SetRenderTarget(int renderTargetIndex, RenderTarget2D renderTarget) { }
     }
 
     public class Texture2D
