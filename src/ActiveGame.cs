@@ -28,7 +28,7 @@ namespace reTension
         /// </summary>
         public static float TimeInMinutes = 5;
         /// <summary>
-        /// Seconds added to TimeLeft for each match in Solo mode.
+        /// Seconds added to TimeLeft for each match in Arcade mode.
         /// </summary>
         public static int TimeModifier = 30;
         /// <summary>
@@ -373,17 +373,17 @@ namespace reTension
         
         /// <summary>
         /// Picks a camera distance that fits the grid. Height-based sizing is used for the first
-        /// Solo classic round, square or nearly square grids and two listed rounds; wide grids use
+        /// Arcade classic round, square or nearly square grids and two listed rounds; wide grids use
         /// a width-based distance. Example: 2 rows at Height 50 in that first round give 2 * 50 * 7
         /// = 700.
         /// </summary>
         private int FindCameraHeight(int Width, int Height, int RowCount, int ColumnCnt)
         {
-            if (GameMain.currentRound == 0 && GameStates.ct == GameStates.CardType.Classic && GameStates.gm == GameStates.GameMode.Solo)
+            if (GameMain.currentRound == 0 && GameStates.ct == GameStates.CardType.Classic && GameStates.gm == GameStates.GameMode.Arcade)
             {
                 return RowCount * Height * 7;
             }
-            else if (RowCount == ColumnCnt || RowCount == ColumnCnt-1 || (GameMain.currentRound == 16 && GameStates.ct == GameStates.CardType.Trivia) || (GameMain.currentRound == 14 && GameStates.ct == GameStates.CardType.Classic && GameStates.gm == GameStates.GameMode.Solo))
+            else if (RowCount == ColumnCnt || RowCount == ColumnCnt-1 || (GameMain.currentRound == 16 && GameStates.ct == GameStates.CardType.Trivia) || (GameMain.currentRound == 14 && GameStates.ct == GameStates.CardType.Classic && GameStates.gm == GameStates.GameMode.Arcade))
             {
                 return RowCount * Height*5;
             }
@@ -528,7 +528,7 @@ namespace reTension
             DrawTimeScoreBackground();
             DrawRoundNumber();
             DrawTimeLeft();
-            if (GameStates.gm == GameStates.GameMode.Solo)
+            if (GameStates.gm == GameStates.GameMode.Arcade)
             {
                 DrawCatHolder();
             }
@@ -614,7 +614,7 @@ namespace reTension
              int x = 190;
              if (Delay >= 0)
              {
-                 if (Award > 0 && GameStates.gm == GameStates.GameMode.Solo)
+                 if (Award > 0 && GameStates.gm == GameStates.GameMode.Arcade)
                  {
                      Drawing.DrawText("+" + Award.ToString("00"), new Point(x + 95, 102 + Delay), "Fonts\\lin24", Microsoft.Xna.Framework.Graphics.Color.Black);
                      Drawing.DrawText("+" + Award.ToString("00"), new Point(x + 93, 100 + Delay), "Fonts\\lin24", Microsoft.Xna.Framework.Graphics.Color.Lime);
@@ -988,9 +988,9 @@ namespace reTension
             card1 = null;
             card2 = null;
 
-            if (GameStates.gm == GameStates.GameMode.Solo)
+            if (GameStates.gm == GameStates.GameMode.Arcade)
             {
-                // Each mismatch costs 2 points in Solo mode.
+                // Each mismatch costs 2 points in Arcade mode.
                 GameMain.GameScore -= 2;
             }
             lastMoveMatch = false;
@@ -998,7 +998,7 @@ namespace reTension
         }    //End Mismatch
 
         /// <summary>
-        /// Marks both cards matched and writes "Matched!" over their faces. In Solo mode it adds
+        /// Marks both cards matched and writes "Matched!" over their faces. In Arcade mode it adds
         /// TimeModifier seconds and 25 points, 25 bonus for consecutive matches, and 100 bonus if
         /// the game's first pair is matched without a mismatch.
         /// </summary>
@@ -1017,7 +1017,7 @@ namespace reTension
             card1.isMatched = true;
             card2.isMatched = true;
 
-            if (!ShowAward && GameStates.gm == GameStates.GameMode.Solo)
+            if (!ShowAward && GameStates.gm == GameStates.GameMode.Arcade)
             {
                 Award = TimeModifier;
                 TimeLeft += TimeModifier;
@@ -1028,7 +1028,7 @@ namespace reTension
             card1 = null;
             card2 = null;
 
-            if (GameStates.gm == GameStates.GameMode.Solo)
+            if (GameStates.gm == GameStates.GameMode.Arcade)
             {
                 GameMain.GameScore += 25;
 

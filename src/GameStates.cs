@@ -73,7 +73,6 @@ namespace reTension
         {
             Arcade,
             Speed,
-            Solo,
             /// <summary>
             /// NotSet is the starting mode, so a mode has to be chosen before play.
             /// </summary>

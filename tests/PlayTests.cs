@@ -38,6 +38,7 @@ namespace Tests
             Assert.Equal(2, firstGrid);
             Assert.Contains("Round 1 Cleared!", shown);
             Assert.Contains("Matches: 1", shown);
+            Assert.Contains("Score: 25", shown);
             Assert.Contains("text 584,344 Round 2", shown);
             Assert.Equal(GameStates.GameState.Active, GameStates.gs);
             Assert.Equal(1, GameMain.currentRound);

@@ -23,13 +23,13 @@ namespace Tests
         }
 
         [Fact]
-        public void MatchesAndMismatchesScoreAndMoveTheClockInSolo()
+        public void MatchesAndMismatchesScoreAndMoveTheClockInArcade()
         {
             Card q1 = new Card { TextIndex = 0 }, a1 = new Card { TextIndex = 0 };
             Card q2 = new Card { TextIndex = 2 }, a2 = new Card { TextIndex = 2 };
             Card q3 = new Card { TextIndex = 4 }, a4 = new Card { TextIndex = 6 };
             Deal(q1, a1, q2, a2, q3, a4);
-            GameStates.gm = GameStates.GameMode.Solo;
+            GameStates.gm = GameStates.GameMode.Arcade;
             ActiveGame.TimeModifier = 30;
             ActiveGame.TimePenalty = 3;
             ActiveGame.TimeLeft = 100;
@@ -51,7 +51,7 @@ namespace Tests
             Assert.Equal(2, ActiveGame.NumberOfMatches);
             Assert.Equal(1, ActiveGame.NumberOfMismatches);
 
-            GameStates.gm = GameStates.GameMode.Arcade;
+            GameStates.gm = GameStates.GameMode.Speed;
             Card q5 = new Card { TextIndex = 8 }, a5 = new Card { TextIndex = 8 };
             ActiveGame.cards = new[] { q5, a5 };
             Pick(q5, a5, 1);
