@@ -225,13 +225,15 @@ namespace reTension
             SortCards();
         }
 
+        // One Random for all of GetIndex's draws: Randoms made within the same clock tick
+        // repeat the same values.
+        private static Random rr = new Random();
         /// <summary>
         /// Draws one value at random from the pool and removes it, so it cannot be drawn again. The
         /// pool must not be empty.
         /// </summary>
         private static int GetIndex(ArrayList numbers)
         {
-            Random rr = new Random();
             int i = rr.Next(0, numbers.Count);
             int index = (int)numbers[i];
             numbers.RemoveAt(i);
@@ -298,7 +300,7 @@ namespace reTension
             for (index = 0; index <= cards.GetUpperBound(0); index++)
             {
                 tempCard = cards[index];
-                randomChance = rand.Next(0, cards.GetUpperBound(0));
+                randomChance = rand.Next(0, cards.GetUpperBound(0) + 1);
                 cards[index] = cards[randomChance];
                 cards[randomChance] = tempCard;
             }

@@ -54,8 +54,9 @@ namespace reTension
 
         /// <summary>
         /// Computes the final score once on entry to EndGame. FinalScore == 0 is the "not yet
-        /// computed" marker, so a later frame never adds the bonus twice. After that, pressing A
-        /// saves any high score and returns to the menu.
+        /// computed" marker, so a later frame never adds the bonus twice; a score that comes out
+        /// as 0 is computed again each frame. Pressing A, read in every frame, saves any high
+        /// score and returns to the menu.
         /// </summary>
         public static void Update()
         {
@@ -139,7 +140,7 @@ namespace reTension
             }
             // end Speed 
 
-            else if (GamePad.GetState(GameMain.GamerIndex).Buttons.A == ButtonState.Pressed
+            if (GamePad.GetState(GameMain.GamerIndex).Buttons.A == ButtonState.Pressed
                     && bp == GameStates.ButtonPressed.None)
             {
                 // Any exception while loading or saving scores is swallowed, so the player still
@@ -171,7 +172,8 @@ namespace reTension
 
         /// <summary>
         /// BeginShowKeyboardInput cannot be called while the Guide is already open, hence the
-        /// IsVisible check. The entry box is prefilled with player one's gamertag.
+        /// IsVisible check. The entry box is prefilled with player one's gamertag, or left empty when
+        /// no gamer is signed in on player one.
         /// </summary>
         private static void RequestPlayersName()
         {
@@ -182,7 +184,7 @@ namespace reTension
                     GameMain.GamerIndex,
                     "You Dundidit!",
                     "What's Your Name?",
-                    Gamer.SignedInGamers[PlayerIndex.One].Gamertag,
+                    Gamer.SignedInGamers[PlayerIndex.One] == null ? "" : Gamer.SignedInGamers[PlayerIndex.One].Gamertag,
                     new AsyncCallback(GetText),
                     stateObj);
             }

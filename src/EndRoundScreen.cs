@@ -39,7 +39,7 @@ namespace reTension
         public static void Draw()
         {
             int seconds = (int)Math.Abs(ActiveGame.TimeLeft - ActiveGame.startTime);
-            Drawing.DrawImage(GameMain.Main.Content.Load<Texture2D>("Images\\RoundTemplate"), new Point(GameMain.WinWidth - 800, GameMain.WinWidth - 600));
+            Drawing.DrawImage(GameMain.Main.Content.Load<Texture2D>("Images\\RoundTemplate"), new Point(GameMain.WinWidth - 800, GameMain.WinHeight - 600));
             Drawing.DrawImageCenter("Images\\RoundCard");
             Drawing.DrawTextCenter("Round " + (GameMain.currentRound + 1).ToString() + " Cleared!", "Fonts\\lin48", Color.Yellow, 150);
             Drawing.DrawTextCenter("Time: " + (seconds / 60).ToString("00") + ":" + (seconds % 60).ToString("00"), "Fonts\\lin36", Color.White, 260);

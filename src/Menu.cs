@@ -169,7 +169,8 @@ namespace reTension
         /// <summary>
         /// Input for an open card. D-pad buttons act when released, which the ds latch detects. The
         /// thumbstick goes through SoInput, which compares against PrevPad. On the Play card, up
-        /// and down move OptionRow and skip rows the current mode hides.
+        /// and down move OptionRow and skip rows the current mode hides; left and right change the
+        /// choice in that row, and only while the Play card is open.
         /// </summary>
         static void CheckSubMenuInput()
         {
@@ -188,7 +189,7 @@ namespace reTension
                 else if (GamePad.GetState(GameMain.GamerIndex).IsButtonUp(Buttons.DPadLeft) && GameStates.ds == GameStates.ButtonPressed.Left)
                 {
                     GameStates.ds = GameStates.ButtonPressed.None;
-                    if (OptionIndex[OptionRow] > 0)
+                    if (selectedCard == 0 && OptionIndex[OptionRow] > 0)
                     {
                         GameMain.soundBank.PlayCue("CardSelect");
                         OptionIndex[OptionRow]--;
@@ -198,7 +199,7 @@ namespace reTension
                 {
                     GameStates.ds = GameStates.ButtonPressed.None;
                     // Right stops at the last choice of the row, e.g. 1 for the two-choice rows.
-                    if (OptionIndex[OptionRow] < OptionMaxIndex[OptionRow] - 1)
+                    if (selectedCard == 0 && OptionIndex[OptionRow] < OptionMaxIndex[OptionRow] - 1)
                     {
                         GameMain.soundBank.PlayCue("CardSelect");
                         OptionIndex[OptionRow]++;
@@ -346,7 +347,7 @@ namespace reTension
                 // latch.
                 if (SoInput.CheckAnalogLeft())
                 {
-                    if (OptionIndex[OptionRow] > 0)
+                    if (selectedCard == 0 && OptionIndex[OptionRow] > 0)
                     {
                         GameMain.soundBank.PlayCue("CardSelect");
                         OptionIndex[OptionRow]--;
@@ -355,7 +356,7 @@ namespace reTension
                 else if (SoInput.CheckAnalogRight())
                 {
                     GameStates.ds = GameStates.ButtonPressed.None;
-                    if (OptionIndex[OptionRow] < OptionMaxIndex[OptionRow] - 1)
+                    if (selectedCard == 0 && OptionIndex[OptionRow] < OptionMaxIndex[OptionRow] - 1)
                     {
                         GameMain.soundBank.PlayCue("CardSelect");
                         OptionIndex[OptionRow]++;

@@ -13,7 +13,7 @@ namespace reTension
         public static bool Switch2Active = false;
         public static void Draw()
         {
-            Drawing.DrawImage(GameMain.Main.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Images\\RoundTemplate"), new Point(GameMain.WinWidth - 800, GameMain.WinWidth - 600));
+            Drawing.DrawImage(GameMain.Main.Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Images\\RoundTemplate"), new Point(GameMain.WinWidth - 800, GameMain.WinHeight - 600));
             Drawing.DrawImageCenter("Images\\RoundCard");
 
             if (GameStates.ct == GameStates.CardType.Trivia)

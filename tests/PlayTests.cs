@@ -40,6 +40,7 @@ namespace Tests
             Assert.Contains("Matches: 1", shown);
             Assert.Contains("Score: 25", shown);
             Assert.Contains("text 584,344 Round 2", shown);
+            Assert.Contains("image 480,120 Images\\RoundTemplate", shown);
             Assert.Equal(GameStates.GameState.Active, GameStates.gs);
             Assert.Equal(1, GameMain.currentRound);
             Assert.Equal(4, ActiveGame.cards.Length);

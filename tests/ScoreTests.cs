@@ -131,6 +131,10 @@ namespace Tests
             table = XML.GetHighScore(GameStates.GameMode.Speed, GameStates.Difficulty.Easy, GameStates.CardType.Classic, 3, true);
             Assert.Equal("100", table[9, 2]);
             Assert.Equal(GameStates.GameState.Menu, GameStates.gs);
+
+            GameOver(Pad.NewFolder(), 0);
+            Assert.Equal(0, GameMain.FinalScore);
+            Assert.Equal(GameStates.GameState.Menu, GameStates.gs);
         }
     }
 }
