@@ -16,9 +16,8 @@ namespace reTension
     public class SoInput
     {
         /// <summary>
-        /// Frames a direction must be held before it starts repeating. The methods below use a
-        /// literal 15 rather than this field, so changing it alone changes only the starting value
-        /// of AnaDelay.
+        /// Frames a direction must be held before it starts repeating; the methods below reset
+        /// AnaDelay to it.
         /// </summary>
         public static int AnaDelayAmount = 15;
         /// <summary>
@@ -45,15 +44,15 @@ namespace reTension
                 }
                 else
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                 }
-                // Equal to 15 means the counter was just reset, so a new push fires at once. While
-                // held it runs 14 down to 0 and fires again, then resets to 15, which makes the
-                // next held frame fire as well. So a hold gives one press, a gap of 14 frames,
-                // then pairs of presses on back-to-back frames.
-                if (AnaDelay <= 0 || (AnaDelay == 15))
+                // Equal to AnaDelayAmount (15) means the counter was just reset, so a new push
+                // fires at once. While held it runs 14 down to 0 and fires again, then resets to
+                // 15, which makes the next held frame fire as well. So a hold gives one press, a
+                // gap of 14 frames, then pairs of presses on back-to-back frames.
+                if (AnaDelay <= 0 || (AnaDelay == AnaDelayAmount))
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                     return true;
                 }
             }
@@ -72,11 +71,11 @@ namespace reTension
                 }
                 else
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                 }
-                if (AnaDelay <= 0 || (AnaDelay == 15))
+                if (AnaDelay <= 0 || (AnaDelay == AnaDelayAmount))
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                     return true;
                 }
             }
@@ -95,11 +94,11 @@ namespace reTension
                 }
                 else
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                 }
-                if (AnaDelay <= 0 || (AnaDelay == 15))
+                if (AnaDelay <= 0 || (AnaDelay == AnaDelayAmount))
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                     return true;
                 }
             }
@@ -118,11 +117,11 @@ namespace reTension
                 }
                 else
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                 }
-                if (AnaDelay <= 0 || (AnaDelay == 15))
+                if (AnaDelay <= 0 || (AnaDelay == AnaDelayAmount))
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                     return true;
                 }
             }
@@ -144,11 +143,11 @@ namespace reTension
                 }
                 else
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                 }
-                if (AnaDelay <= 0 || (AnaDelay == 15))
+                if (AnaDelay <= 0 || (AnaDelay == AnaDelayAmount))
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                     return true;
                 }
             }
@@ -167,11 +166,11 @@ namespace reTension
                 }
                 else
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                 }
-                if (AnaDelay <= 0 || (AnaDelay == 15))
+                if (AnaDelay <= 0 || (AnaDelay == AnaDelayAmount))
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                     return true;
                 }
             }
@@ -190,11 +189,11 @@ namespace reTension
                 }
                 else
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                 }
-                if (AnaDelay <= 0 || (AnaDelay == 15))
+                if (AnaDelay <= 0 || (AnaDelay == AnaDelayAmount))
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                     return true;
                 }
             }
@@ -213,11 +212,11 @@ namespace reTension
                 }
                 else
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                 }
-                if (AnaDelay <= 0 || (AnaDelay == 15))
+                if (AnaDelay <= 0 || (AnaDelay == AnaDelayAmount))
                 {
-                    AnaDelay = 15;
+                    AnaDelay = AnaDelayAmount;
                     return true;
                 }
             }
