@@ -460,7 +460,7 @@ namespace reTension
                     // A shown card rises 800 units per frame toward the camera and stops 3000
                     // units short of it. A rotation of 3.2 leaves it face up.
                     cards[HighlightIndex].ZForCard = cards[HighlightIndex].ZForCard + 800;
-                    cards[HighlightIndex].ShowCardRotation = cards[HighlightIndex].ShowCardRotation + (float)0.3;
+                    cards[HighlightIndex].ShowCardRotation = cards[HighlightIndex].ShowCardRotation + 0.3f;
                     if (cards[HighlightIndex].ZForCard >= (int)(Camera.targetPosition.Z - 3000))
                     {
                         cards[HighlightIndex].ZForCard = (int)(Camera.targetPosition.Z - 3000);
@@ -503,7 +503,7 @@ namespace reTension
                     cards[i].ZForCard = cards[i].ZForCard - rand.Next(395, 500);
                     if(cards[i].FlippedOver == false)
                     {
-                        cards[i].ShowCardRotation = cards[i].ShowCardRotation + (float)0.3;
+                        cards[i].ShowCardRotation = cards[i].ShowCardRotation + 0.3f;
                     }
                 }
                 else if (cards[i].ZForCard <= 0 || cards[i].ShowCardRotation > 0)
@@ -586,7 +586,7 @@ namespace reTension
         {
             Random r = new Random();
             int i = 0;
-            float modr = (float)r.Next(0,10);
+            float modr = r.Next(0,10);
             float oldr = cards[i].ShowCardRotation;
             float modur = r.Next(0,10);
             int modh = r.Next(100,250);
@@ -945,10 +945,9 @@ namespace reTension
                 }
                 else
                 {
-                    string tranName = "";
                     // Compares against the full type name, so renaming the Reset class or the
                     // namespace turns this branch off without any error.
-                    tranName = (cards[HighlightIndex].GetType()).ToString();
+                    string tranName = cards[HighlightIndex].GetType().ToString();
                     switch (tranName)
                     {
                         case "reTension.Reset":
